@@ -130,6 +130,7 @@ public class DataManager : MonoBehaviour
 			if(IsGoogleLogin)
 			{
 			}
+			Application.LoadLevel("02.Title");
 		}
 		if (Music)
 		{

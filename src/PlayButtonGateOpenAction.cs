@@ -46,7 +46,7 @@ public class PlayButtonGateOpenAction : ButtonActionBase
 		m_timeText.IsTimeCurrent = false;
 
 		// BMプレイゲームスタートフラグON
-		m_playManager.SetState(PlayManager.STAGE.BM_PLAY_GAME_START);
+		m_playManager.SetState((int)PlayManager.STATE.MOVE);
 
 		// ゲートオープンアニメーションスタート
 		m_animator.Play("GateOpen");

@@ -19,7 +19,7 @@ public class ScreenManager : MonoBehaviour
 		// keeps the full viewport.
 		if(m_nativeWidth / m_nativeHeight > (float) Screen.width / (float) Screen.height)
 		{
-			m_rectH = (Screen.width / m_nativeHeight * m_nativeWidth) / Screen.height;
+			m_rectH = (Screen.width / m_nativeWidth * m_nativeHeight) / Screen.height;
 			m_rectY = (1- m_rectH) / 2f;
 			m_camera.rect = new Rect(m_rectX, m_rectY, m_rectW, m_rectH);
 		}
