@@ -40,6 +40,11 @@ namespace UnityEngine
 			return base.GetHashCode();
 		}
 
+		public override string ToString()
+		{
+			return name + " (" + GetType().FullName + ")";
+		}
+
 		public static Object FindObjectOfType(Type _type)
 		{
 			foreach (GameObject obj in UnityPlayer.SceneObjects())
