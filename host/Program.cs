@@ -43,7 +43,7 @@ public static class Program
 				case "facebook":
 					new GameObject("FacebookLoader").AddComponent<Facebook.IOSFacebookLoader>();
 					UnityPlayer.Frame();
-					Console.WriteLine("[facebook] FB was handed " + FB.FacebookImpl);
+					Console.WriteLine("[facebook] FB was handed " + FB.FacebookImpl.GetType().FullName);
 					break;
 				case "quit":
 					UnityPlayer.Quit();
