@@ -60,17 +60,23 @@ public class PlayTests
 		PlayStage(1);
 		UnityPlayer.Tap(416, 1088);
 		Assert.False(DataManager.instance.CanTouch);
+		Transform turning = Grid.StageCells.Single(cell => cell.GetComponent<PlayCell>().CellNum == 12).transform;
+		Transform effect = ((PlayTouchEffact)Object.FindObjectOfType(typeof(PlayTouchEffact))).transform;
+		Assert.InRange(turning.eulerAngles.z, 270.1f, 359.9f);
+		Assert.Equal(new Vector3(56, 448, -8), effect.position);
 		UnityPlayer.Tap(416, 1088);
 		UnityPlayer.Wait(0.6f);
 		Assert.True(DataManager.instance.CanTouch);
 		Assert.Equal('2', Grid.Get(4, 1));
+		Assert.Equal(0f, turning.eulerAngles.z);
+		Assert.Equal(new Vector3(1000, 1000, 0), effect.position);
 		TapCell(4, 1);
 		Assert.Equal('4', Grid.Get(4, 1));
 		TapCell(4, 1);
 		Assert.Equal('3', Grid.Get(4, 1));
 		TapCell(4, 1);
 		Assert.Equal('1', Grid.Get(4, 1));
-		Assert.Equal("pipe_1", Grid.StageCells.Single(cell => cell.GetComponent<PlayCell>().CellNum == 12).GetComponent<tk2dSprite>().spriteName);
+		Assert.Equal("pipe_1", turning.GetComponent<tk2dSprite>().spriteName);
 
 		Grid.Set(3, 2, '5');
 		Grid.Draw();
