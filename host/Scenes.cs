@@ -2,6 +2,7 @@
 // public fields as the inspector would. The art is blank: sprites and clips only carry names.
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 
 public static class Scenes
@@ -51,14 +52,19 @@ public static class Scenes
 	}
 
 	/// <summary>
-	/// Digit sprites from the highest place down, 40 apart, left to right.
+	/// Digit sprites from the highest place down, 40 apart, left to right, children of the owner; each
+	/// goes into the owner's public field for its place (num_100 into m_num100Sprite), as the inspector would.
 	/// </summary>
-	static tk2dSprite[] Digits(GameObject _parent, int _count, float _x, float _y, float _z)
+	static void Digits(Component _owner, int _count, float _x, float _y, float _z)
 	{
-		tk2dSprite[] digits = new tk2dSprite[_count];
 		for (int i = 0; i < _count; i++)
-			digits[i] = Sprite("num_" + (int)Math.Pow(10, _count - 1 - i), "number_0", _x + 40 * i, _y, _z, _parent);
-		return digits;
+		{
+			string place = ((int)Math.Pow(10, _count - 1 - i)).ToString();
+			tk2dSprite digit = Sprite("num_" + place, "number_0", _x + 40 * i, _y, _z, _owner.gameObject);
+			FieldInfo field = _owner.GetType().GetField("m_num" + place + "Sprite");
+			if (field != null)
+				field.SetValue(_owner, digit);
+		}
 	}
 
 	static AudioClip Clip(string _name)
@@ -131,7 +137,7 @@ public static class Scenes
 			float x = _x - 240 + 120 * (i % 5);
 			float y = 420 - 140 * (i / 5);
 			page.m_buttonSelectStageActions[i] = Button<ButtonSelectStageAction>("StageButton_" + (i + 1), "button_level", x, y, 0, 100, 100, window);
-			Digits(page.m_buttonSelectStageActions[i].gameObject, 3, x - 40, y, -1);
+			Digits(page.m_buttonSelectStageActions[i], 3, x - 40, y, -1);
 		}
 		return window;
 	}
@@ -177,16 +183,10 @@ public static class Scenes
 		stageCell.StageCells = new GameObject[48];
 
 		PlayTimeText time = Obj("TimeText", 0, 600).AddComponent<PlayTimeText>();
-		tk2dSprite[] timeDigits = Digits(time.gameObject, 3, 150, 600, -1);
-		time.m_num100Sprite = timeDigits[0];
-		time.m_num10Sprite = timeDigits[1];
-		time.m_num1Sprite = timeDigits[2];
+		Digits(time, 3, 150, 600, -1);
 		play.m_timeText = time;
 		PlayLevelText level = Obj("LevelText", 0, 600).AddComponent<PlayLevelText>();
-		tk2dSprite[] levelDigits = Digits(level.gameObject, 3, -230, 600, -1);
-		level.m_num100Sprite = levelDigits[0];
-		level.m_num10Sprite = levelDigits[1];
-		level.m_num1Sprite = levelDigits[2];
+		Digits(level, 3, -230, 600, -1);
 
 		PlayButtonGateOpenAction gate = Button<PlayButtonGateOpenAction>("GateButton", "button_gate", 280, -570, -5, 120, 100);
 		gate.gameObject.AddComponent<Animator>();
@@ -209,30 +209,15 @@ public static class Scenes
 		result.m_retryBtnObj = Button<PlayButtonRetryAction>("RetryButton", "button_retry", 180, -250, -21, 120, 120, popup).gameObject;
 
 		result.m_currentTimeTextObj = Obj("CurrentTimeText", 0, 50, -21, popup);
-		PlayCurrentTimeText currentTime = result.m_currentTimeTextObj.AddComponent<PlayCurrentTimeText>();
-		tk2dSprite[] timeDigits = Digits(result.m_currentTimeTextObj, 3, -40, 50, -22);
-		currentTime.m_num100Sprite = timeDigits[0];
-		currentTime.m_num10Sprite = timeDigits[1];
-		currentTime.m_num1Sprite = timeDigits[2];
+		Digits(result.m_currentTimeTextObj.AddComponent<PlayCurrentTimeText>(), 3, -40, 50, -22);
 		result.m_addTimeObj = Sprite("AddTime", "challenge_bonus_50", 0, -80, -21, popup).gameObject;
 		result.m_addTimeObj.AddComponent<PlayAddTime>();
 
 		result.m_bestClearStageObj = Obj("BestClearStageText", 0, 100, -21, popup);
-		PlayBestClearStageText best = result.m_bestClearStageObj.AddComponent<PlayBestClearStageText>();
-		tk2dSprite[] bestDigits = Digits(result.m_bestClearStageObj, 5, -80, 100, -22);
-		best.m_num10000Sprite = bestDigits[0];
-		best.m_num1000Sprite = bestDigits[1];
-		best.m_num100Sprite = bestDigits[2];
-		best.m_num10Sprite = bestDigits[3];
-		best.m_num1Sprite = bestDigits[4];
+		Digits(result.m_bestClearStageObj.AddComponent<PlayBestClearStageText>(), 5, -80, 100, -22);
 		result.m_lastClearStageObj = Obj("LastClearStageText", 0, 0, -21, popup);
 		PlayLastClearStageText last = result.m_lastClearStageObj.AddComponent<PlayLastClearStageText>();
-		tk2dSprite[] lastDigits = Digits(result.m_lastClearStageObj, 5, -80, 0, -22);
-		last.m_num10000Sprite = lastDigits[0];
-		last.m_num1000Sprite = lastDigits[1];
-		last.m_num100Sprite = lastDigits[2];
-		last.m_num10Sprite = lastDigits[3];
-		last.m_num1Sprite = lastDigits[4];
+		Digits(last, 5, -80, 0, -22);
 		last.m_trophyObj = Sprite("Trophy", "trophy", 160, 0, -22, result.m_lastClearStageObj).gameObject;
 		return popup;
 	}

@@ -47,15 +47,8 @@ namespace UnityEngine
 
 		public static Object FindObjectOfType(Type _type)
 		{
-			foreach (GameObject obj in UnityPlayer.SceneObjects())
-			{
-				if (!obj.activeInHierarchy)
-					continue;
-				Component found = obj.GetComponent(_type);
-				if (found != null)
-					return found;
-			}
-			return null;
+			Object[] found = FindObjectsOfType(_type);
+			return found.Length > 0 ? found[0] : null;
 		}
 
 		public static Object[] FindObjectsOfType(Type _type)
