@@ -111,13 +111,13 @@ public class AppManager : MonoBehaviour {
 				GooglePlayResult result = e.data as GooglePlayResult;
 				
 				if(result.isSuccess) {
-						if(Singletone<GooglePlayManager>.instance.GetLeaderBoard("YOUR_LEADERBOARD_ID") == null)
+						if(Singletone<GooglePlayManager>.instance.GetLeaderBoard(GameConsts.LEADERBOARD_ID) == null)
 						{
 				//null이면 실행x
 						}
 						else
 						{
-								int currentScoreInGoogle = Singletone<GooglePlayManager>.instance.GetLeaderBoard("YOUR_LEADERBOARD_ID").GetScore(GPCollectionType.COLLECTION_PUBLIC, GPBoardTimeSpan.TIME_SPAN_ALL_TIME);
+								int currentScoreInGoogle = Singletone<GooglePlayManager>.instance.GetLeaderBoard(GameConsts.LEADERBOARD_ID).GetScore(GPCollectionType.COLLECTION_PUBLIC, GPBoardTimeSpan.TIME_SPAN_ALL_TIME);
 								// Only ever raises the local best, so a lower online score cannot
 								// overwrite local progress.
 								if (DataManager.instance.ChallengeBestClearStage < currentScoreInGoogle) {
@@ -142,6 +142,7 @@ public class AppManager : MonoBehaviour {
 								// Submits the score that was held back while the connection was
 								// down.
 								Singletone<GooglePlayManager>.instance.submitScore("max_clear_level", maxLevel);
+								m_refortAndShow = false;
 						}
 						if(!DataManager.instance.IsGoogleLogin)
 						{

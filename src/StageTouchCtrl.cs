@@ -65,7 +65,8 @@ public class StageTouchCtrl : MonoBehaviour {
 					}
 					else
 					{
-						// Touch stays blocked until the tween coroutine clears this flag. Clearing
+						// Touch stays blocked until the tween coroutine, or a move refused at the page
+						// bound, clears this flag. Clearing
 						// m_isDown cancels the pending tap.
 						m_isAnimation = true;
 						m_isDown = false;
@@ -203,6 +204,11 @@ public class StageTouchCtrl : MonoBehaviour {
 				m_stagePageWindow2.SetButtonNum();
 			}
 		}
+		else
+		{
+			// No tween starts at the bound, so touch is given back here.
+			m_isAnimation = false;
+		}
 	}
 	
 	void GoToRightPage()
@@ -274,6 +280,11 @@ public class StageTouchCtrl : MonoBehaviour {
 				m_stagePageWindow1.SetButtonNum();
 				m_stagePageWindow2.SetButtonNum();
 			}
+		}
+		else
+		{
+			// No tween starts at the bound, so touch is given back here.
+			m_isAnimation = false;
 		}
 	}
 	

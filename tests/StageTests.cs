@@ -49,6 +49,14 @@ public class StageTests
 		UnityPlayer.Wait(0.5f);
 		Assert.Equal(0f, Ctrl.m_pageWindow1Obj.transform.position.x);
 		Assert.Equal(new[] { "number_2", "number_4", "number_1" }, FirstButtonDigits(Ctrl.m_pageWindow1Obj));
+
+		// A saved even page puts window 2 in view at page 1: the refused swipe gives touch back.
+		Fresh();
+		DataManager.instance.StagePage = 2;
+		Normal();
+		UnityPlayer.Swipe(200);
+		ChooseStage(1);
+		Assert.Equal("04.Play", Application.loadedLevelName);
 	}
 
 	[Fact]
