@@ -157,10 +157,7 @@ namespace UnityEngine
 
 		public T GetComponent<T>()
 		{
-			foreach (Component component in m_components)
-				if (component is T found)
-					return found;
-			return default(T);
+			return (T)(object)GetComponent(typeof(T));
 		}
 
 		public Component GetComponent(Type _type)

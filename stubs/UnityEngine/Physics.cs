@@ -55,12 +55,11 @@ namespace UnityEngine
 		public static bool Raycast(Ray _ray, out RaycastHit _hit, float _distance)
 		{
 			_hit = new RaycastHit();
-			foreach (GameObject obj in UnityPlayer.SceneObjects())
+			foreach (Collider collider in Object.FindObjectsOfType(typeof(Collider)))
 			{
-				Collider collider = obj.GetComponent<Collider>();
-				if (collider == null || !obj.activeInHierarchy || !collider.Contains(_ray.origin.x, _ray.origin.y))
+				if (!collider.Contains(_ray.origin.x, _ray.origin.y))
 					continue;
-				if (_hit.collider == null || obj.transform.position.z < _hit.transform.position.z)
+				if (_hit.collider == null || collider.transform.position.z < _hit.transform.position.z)
 					_hit.collider = collider;
 			}
 			return _hit.collider != null;
@@ -79,8 +78,8 @@ namespace UnityEngine
 		{
 			get
 			{
-				foreach (GameObject obj in UnityPlayer.SceneObjects())
-					if (obj.tag == "MainCamera" && obj.activeInHierarchy && obj.GetComponent<Camera>() is Camera camera)
+				foreach (Camera camera in FindObjectsOfType(typeof(Camera)))
+					if (camera.tag == "MainCamera")
 						return camera;
 				return null;
 			}
