@@ -12,7 +12,7 @@ public class AppManager : MonoBehaviour {
 	/// Set when a score submit or leaderboard display should happen once the player finishes
 	/// loading.
 	/// </summary>
-	private bool m_refortAndShow;
+	private bool m_reportAndShow;
 
 		public AppManager ()
 		{
@@ -42,7 +42,7 @@ public class AppManager : MonoBehaviour {
 		}
 
 		Singletone<GooglePlayManager>.instance.addEventListener("player_loaded", OnPlayerInfoLoaded);
-		Singletone<GooglePlayManager>.instance.addEventListener("score_submited", OnScoreSubmited);
+		Singletone<GooglePlayManager>.instance.addEventListener("score_submited", OnScoreSubmitted);
 
 		//Run this code if you are already connecteds
 		if(GooglePlayConnection.state == GPConnectionState.STATE_CONNECTED ) {
@@ -62,7 +62,7 @@ public class AppManager : MonoBehaviour {
 			if(GooglePlayConnection.state == GPConnectionState.STATE_CONNECTED )
 			{
 			//보여줌
-				m_refortAndShow = true;
+				m_reportAndShow = true;
 			
 			}
 			Singletone<GooglePlayManager>.instance.showLeaderBoard("max_clear_level");
@@ -71,7 +71,7 @@ public class AppManager : MonoBehaviour {
 		{
 			if(_isResult)
 			{
-				m_refortAndShow = true;
+				m_reportAndShow = true;
 			}
 			Singletone<GooglePlayManager>.instance.showLeaderBoard("max_clear_level");
 		}
@@ -86,13 +86,13 @@ public class AppManager : MonoBehaviour {
 			//보고
 				Singletone<GooglePlayManager>.instance.submitScore("max_clear_level", maxLevel);
 				// The connection is ready, so this submits immediately and drops the pending flag.
-				m_refortAndShow = false;
+				m_reportAndShow = false;
 			}
 			else
 			{
 			//연결되고 나서 리포트해줌
 			Singletone<GooglePlayConnection>.instance.addEventListener("connection_initialized", OnConnect);
-			m_refortAndShow = true;
+			m_reportAndShow = true;
 			}
 		}
 	}
@@ -129,7 +129,7 @@ public class AppManager : MonoBehaviour {
 				}
 		 }
 
-		private void OnScoreSubmited(CEvent e) {
+		private void OnScoreSubmitted(CEvent e) {
 		}
 
 		private void OnPlayerInfoLoaded(CEvent e) {
@@ -137,12 +137,12 @@ public class AppManager : MonoBehaviour {
 		
 				if(result.isSuccess) {
 						//만약 연결상태면
-						if(m_refortAndShow)
+						if(m_reportAndShow)
 						{
 								// Submits the score that was held back while the connection was
 								// down.
 								Singletone<GooglePlayManager>.instance.submitScore("max_clear_level", maxLevel);
-								m_refortAndShow = false;
+								m_reportAndShow = false;
 						}
 						if(!DataManager.instance.IsGoogleLogin)
 						{
@@ -178,7 +178,7 @@ public class AppManager : MonoBehaviour {
 
 				if(!Singletone<GooglePlayManager>.IsDestroyed) {
 						Singletone<GooglePlayManager>.instance.removeEventListener("player_loaded", OnPlayerInfoLoaded);
-						Singletone<GooglePlayManager>.instance.removeEventListener("score_submited", OnScoreSubmited);
+						Singletone<GooglePlayManager>.instance.removeEventListener("score_submited", OnScoreSubmitted);
 				}
 
 		}

@@ -37,17 +37,17 @@ public class PlayBestClearStageText : MonoBehaviour
 	public void SetBestClearStageText()
 	{
 		// １プレイの最高到達ステージ数を受け取る
-		int num = DataManager.instance.ChallengeBestClearStage;
+		int bestClearStage = DataManager.instance.ChallengeBestClearStage;
 		// 一の桁を切り捨て → 5桁目の数字
-		int num5 = num / 10000;
+		int num5 = bestClearStage / 10000;
 		// 一つ前の桁を切り捨て → 4桁目の数字
-		int num4 = (num - num5 * 10000) / 1000;
+		int num4 = (bestClearStage - num5 * 10000) / 1000;
 		// 一つ前の桁を切り捨て → 3桁目の数字
-		int num3 = (num - num5 * 10000 - num4 * 1000) / 100;
+		int num3 = (bestClearStage - num5 * 10000 - num4 * 1000) / 100;
 		// 一つ前の桁を切り捨て → 2桁目の数字
-		int num2 = (num - num5 * 10000 - num4 * 1000 - num3 * 100) / 10;
+		int num2 = (bestClearStage - num5 * 10000 - num4 * 1000 - num3 * 100) / 10;
 		// 一つ前の桁を切り捨て → 1桁目の数字
-		int num1 = num - num5 * 10000 - num4 * 1000 - num3 * 100 - num2 * 10;
+		int num1 = bestClearStage - num5 * 10000 - num4 * 1000 - num3 * 100 - num2 * 10;
 
 		// 数値をテキストに変換
 		string num5String = string.Format("number2_{0}", num5.ToString());

@@ -17,7 +17,7 @@ public class PlayCurrentTimeText : MonoBehaviour
     /*=====================================================
     function
     =====================================================*/
-    public void SetCurrentClearStageText()
+    public void SetCurrentTimeText()
     {
         // The cast drops the fraction, so 87.9 shows as 87. Values of 1000 or more give a hundreds
         // digit above 9 and ask for a sprite such as "number_10".

@@ -103,7 +103,7 @@ public class PlayResultPopup : MonoBehaviour
 
     public void SetClearChallengeMode()
     {
-        m_currentTimeTextObj.GetComponent<PlayCurrentTimeText>().SetCurrentClearStageText();
+        m_currentTimeTextObj.GetComponent<PlayCurrentTimeText>().SetCurrentTimeText();
         m_addTimeObj.GetComponent<PlayAddTime>().SetAddTimeSprite();
     }
     /// <summary>

@@ -68,14 +68,14 @@ public class PlayStageCell : CellBase
                         // Example: with CellXSize 8, index 10 is column 2 and row 1, giving
                         // (-168,448).
                         float xPos = m_standardCellPos.x + (i % CellXSize) * 112;
-                        float yPox = m_standardCellPos.y - (i / CellXSize) * 112;
+                        float yPos = m_standardCellPos.y - (i / CellXSize) * 112;
 
                         StageCells[m_cellListNum].GetComponent<PlayCell>().CellNum = i;
                         // GetNumericValue turns '1' into 1.0, and that value is the row index into
                         // the walker's DIRECTION_TABLE.
                         StageCells[m_cellListNum].GetComponent<PlayCell>().CellType = (int)char.GetNumericValue('1');
                         StageCells[m_cellListNum].GetComponent<tk2dSprite>().SetSprite("pipe_1");
-                        StageCells[m_cellListNum].transform.position = new Vector3(xPos, yPox, 0);
+                        StageCells[m_cellListNum].transform.position = new Vector3(xPos, yPos, 0);
                         StageCells[m_cellListNum].SetActive(true);
                         // Each pipe takes the next pool slot, so more pipes than slots throws.
                         m_cellListNum++;
@@ -86,12 +86,12 @@ public class PlayStageCell : CellBase
                 case '2':
                     {
                         float xPos = m_standardCellPos.x + (i % CellXSize) * 112;
-                        float yPox = m_standardCellPos.y - (i / CellXSize) * 112;
+                        float yPos = m_standardCellPos.y - (i / CellXSize) * 112;
 
                         StageCells[m_cellListNum].GetComponent<PlayCell>().CellNum = i;
                         StageCells[m_cellListNum].GetComponent<PlayCell>().CellType = (int)char.GetNumericValue('2');
                         StageCells[m_cellListNum].GetComponent<tk2dSprite>().SetSprite("pipe_2");
-                        StageCells[m_cellListNum].transform.position = new Vector3(xPos, yPox, 0);
+                        StageCells[m_cellListNum].transform.position = new Vector3(xPos, yPos, 0);
                         StageCells[m_cellListNum].SetActive(true);
                         m_cellListNum++;
                     }
@@ -101,12 +101,12 @@ public class PlayStageCell : CellBase
                 case '3':
                     {
                         float xPos = m_standardCellPos.x + (i % CellXSize) * 112;
-                        float yPox = m_standardCellPos.y - (i / CellXSize) * 112;
+                        float yPos = m_standardCellPos.y - (i / CellXSize) * 112;
 
                         StageCells[m_cellListNum].GetComponent<PlayCell>().CellNum = i;
                         StageCells[m_cellListNum].GetComponent<PlayCell>().CellType = (int)char.GetNumericValue('3');
                         StageCells[m_cellListNum].GetComponent<tk2dSprite>().SetSprite("pipe_3");
-                        StageCells[m_cellListNum].transform.position = new Vector3(xPos, yPox, 0);
+                        StageCells[m_cellListNum].transform.position = new Vector3(xPos, yPos, 0);
                         StageCells[m_cellListNum].SetActive(true);
                         m_cellListNum++;
                     }
@@ -116,12 +116,12 @@ public class PlayStageCell : CellBase
                 case '4':
                     {
                         float xPos = m_standardCellPos.x + (i % CellXSize) * 112;
-                        float yPox = m_standardCellPos.y - (i / CellXSize) * 112;
+                        float yPos = m_standardCellPos.y - (i / CellXSize) * 112;
 
                         StageCells[m_cellListNum].GetComponent<PlayCell>().CellNum = i;
                         StageCells[m_cellListNum].GetComponent<PlayCell>().CellType = (int)char.GetNumericValue('4');
                         StageCells[m_cellListNum].GetComponent<tk2dSprite>().SetSprite("pipe_4");
-                        StageCells[m_cellListNum].transform.position = new Vector3(xPos, yPox, 0);
+                        StageCells[m_cellListNum].transform.position = new Vector3(xPos, yPos, 0);
                         StageCells[m_cellListNum].SetActive(true);
                         m_cellListNum++;
                     }
@@ -131,12 +131,12 @@ public class PlayStageCell : CellBase
                 case '5':
                     {
                         float xPos = m_standardCellPos.x + (i % CellXSize) * 112;
-                        float yPox = m_standardCellPos.y - (i / CellXSize) * 112;
+                        float yPos = m_standardCellPos.y - (i / CellXSize) * 112;
 
                         StageCells[m_cellListNum].GetComponent<PlayCell>().CellNum = i;
                         StageCells[m_cellListNum].GetComponent<PlayCell>().CellType = (int)char.GetNumericValue('5');
                         StageCells[m_cellListNum].GetComponent<tk2dSprite>().SetSprite("pipe_5");
-                        StageCells[m_cellListNum].transform.position = new Vector3(xPos, yPox, 0);
+                        StageCells[m_cellListNum].transform.position = new Vector3(xPos, yPos, 0);
                         StageCells[m_cellListNum].SetActive(true);
                         m_cellListNum++;
                     }
@@ -146,12 +146,12 @@ public class PlayStageCell : CellBase
                 case '6':
                     {
                         float xPos = m_standardCellPos.x + (i % CellXSize) * 112;
-                        float yPox = m_standardCellPos.y - (i / CellXSize) * 112;
+                        float yPos = m_standardCellPos.y - (i / CellXSize) * 112;
 
                         StageCells[m_cellListNum].GetComponent<PlayCell>().CellNum = i;
                         StageCells[m_cellListNum].GetComponent<PlayCell>().CellType = (int)char.GetNumericValue('6');
                         StageCells[m_cellListNum].GetComponent<tk2dSprite>().SetSprite("pipe_6");
-                        StageCells[m_cellListNum].transform.position = new Vector3(xPos, yPox, 0);
+                        StageCells[m_cellListNum].transform.position = new Vector3(xPos, yPos, 0);
                         StageCells[m_cellListNum].SetActive(true);
                         m_cellListNum++;
                     }
@@ -161,12 +161,12 @@ public class PlayStageCell : CellBase
                 case '7':
                     {
                         float xPos = m_standardCellPos.x + (i % CellXSize) * 112;
-                        float yPox = m_standardCellPos.y - (i / CellXSize) * 112;
+                        float yPos = m_standardCellPos.y - (i / CellXSize) * 112;
 
                         StageCells[m_cellListNum].GetComponent<PlayCell>().CellNum = i;
                         StageCells[m_cellListNum].GetComponent<PlayCell>().CellType = (int)char.GetNumericValue('7');
                         StageCells[m_cellListNum].GetComponent<tk2dSprite>().SetSprite("pipe_7");
-                        StageCells[m_cellListNum].transform.position = new Vector3(xPos, yPox, 0);
+                        StageCells[m_cellListNum].transform.position = new Vector3(xPos, yPos, 0);
                         StageCells[m_cellListNum].SetActive(true);
                         m_cellListNum++;
                     }

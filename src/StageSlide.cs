@@ -8,8 +8,8 @@ public class StageSlide : MonoBehaviour {
 	public tk2dSprite[] m_slides;
 
 	void Start () {
-		int lenth = m_slides.Length;
-		for(int i = 0; i<lenth; ++i)
+		int length = m_slides.Length;
+		for(int i = 0; i<length; ++i)
 		{
 			if(i == 0)
 			{
@@ -25,8 +25,8 @@ public class StageSlide : MonoBehaviour {
 	public void SetActiveSlide(int _currentPage)
 	{
 		//_currentPage-1이 0부터 9까지라고 가정
-		int lenth = m_slides.Length;
-		for(int i = 0; i<lenth; ++i)
+		int length = m_slides.Length;
+		for(int i = 0; i<length; ++i)
 		{
 			// A page outside 1 to the number of dots leaves every dot inactive.
 			if(i == (_currentPage-1))

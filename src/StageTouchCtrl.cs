@@ -51,12 +51,12 @@ public class StageTouchCtrl : MonoBehaviour {
 	void Update () {
 		if(Input.touchCount > 0 && DataManager.instance.CanTouch && !m_isAnimation)
 		{
-			Touch m_sceneTouch = Input.GetTouch(0);
-			if(m_sceneTouch.phase == TouchPhase.Moved)
+			Touch sceneTouch = Input.GetTouch(0);
+			if(sceneTouch.phase == TouchPhase.Moved)
 			{
 				// The check uses the per-frame drag delta, so a slow drag under 10 pixels per
 				// frame never turns the page.
-				if(m_sceneTouch.deltaPosition.x >= 10f)
+				if(sceneTouch.deltaPosition.x >= 10f)
 				{
 					//1이면 안됨, 1이 아닐때
 					if(m_stagePageWindow1.WindowPage == 1 && m_stagePageWindow1.WindowState == "View")
@@ -66,14 +66,13 @@ public class StageTouchCtrl : MonoBehaviour {
 					else
 					{
 						// Touch stays blocked until the tween coroutine, or a move refused at the page
-						// bound, clears this flag. Clearing
-						// m_isDown cancels the pending tap.
+						// bound, clears this flag. Clearing m_isDown cancels the pending tap.
 						m_isAnimation = true;
 						m_isDown = false;
 						GoToLeftPage();
 					}
 				} 
-				else if(m_sceneTouch.deltaPosition.x <= -10f)
+				else if(sceneTouch.deltaPosition.x <= -10f)
 				{
 					//10이면 안됨 10이 아닐때
 					if(m_stagePageWindow2.WindowPage == 10 && m_stagePageWindow2.WindowState == "View")
@@ -88,7 +87,7 @@ public class StageTouchCtrl : MonoBehaviour {
 					}
 				}
 			}
-			else if(m_sceneTouch.phase == TouchPhase.Ended)
+			else if(sceneTouch.phase == TouchPhase.Ended)
 			{
 				if(m_isDown)
 				{
@@ -108,7 +107,7 @@ public class StageTouchCtrl : MonoBehaviour {
 				}
 				m_isDown = false;
 			}
-			else if(m_sceneTouch.phase == TouchPhase.Began)
+			else if(sceneTouch.phase == TouchPhase.Began)
 			{
 				m_isDown = true;	
 			}
@@ -293,7 +292,7 @@ public class StageTouchCtrl : MonoBehaviour {
 		Vector3 fromPos = _transform.position;
 		Vector3 fromScale = _transform.localScale;
 		Vector3 euler = _transform.eulerAngles;
-		float formRotation = euler.z;
+		float fromRotation = euler.z;
 		
 		//애니메이션 시작
 		
@@ -306,7 +305,7 @@ public class StageTouchCtrl : MonoBehaviour {
 			_transform.localPosition = Vector3.Lerp(fromPos, _toPos, nt);
 			_transform.localScale = Vector3.Lerp(fromScale, _toScale, nt);
 			
-			euler.z = Mathf.Lerp(formRotation, _toRotation, nt);
+			euler.z = Mathf.Lerp(fromRotation, _toRotation, nt);
 			_transform.localEulerAngles = euler;
 			
 			yield return 0;
