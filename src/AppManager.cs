@@ -65,7 +65,7 @@ public class AppManager : MonoBehaviour {
 				m_reportAndShow = true;
 			
 			}
-			Singletone<GooglePlayManager>.instance.showLeaderBoard("max_clear_level");
+			Singletone<GooglePlayManager>.instance.showLeaderBoard(GameConsts.LEADERBOARD_NAME);
 		}
 		else
 		{
@@ -73,7 +73,7 @@ public class AppManager : MonoBehaviour {
 			{
 				m_reportAndShow = true;
 			}
-			Singletone<GooglePlayManager>.instance.showLeaderBoard("max_clear_level");
+			Singletone<GooglePlayManager>.instance.showLeaderBoard(GameConsts.LEADERBOARD_NAME);
 		}
 	}
 
@@ -84,7 +84,7 @@ public class AppManager : MonoBehaviour {
 			if(GooglePlayConnection.state == GPConnectionState.STATE_CONNECTED )
 			{
 			//보고
-				Singletone<GooglePlayManager>.instance.submitScore("max_clear_level", maxLevel);
+				Singletone<GooglePlayManager>.instance.submitScore(GameConsts.LEADERBOARD_NAME, maxLevel);
 				// The connection is ready, so this submits immediately and drops the pending flag.
 				m_reportAndShow = false;
 			}
@@ -141,7 +141,7 @@ public class AppManager : MonoBehaviour {
 						{
 								// Submits the score that was held back while the connection was
 								// down.
-								Singletone<GooglePlayManager>.instance.submitScore("max_clear_level", maxLevel);
+								Singletone<GooglePlayManager>.instance.submitScore(GameConsts.LEADERBOARD_NAME, maxLevel);
 								m_reportAndShow = false;
 						}
 						if(!DataManager.instance.IsGoogleLogin)

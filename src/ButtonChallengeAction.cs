@@ -31,7 +31,7 @@ public class ButtonChallengeAction : ButtonActionBase {
 			AppManager.instance.currentLevel = 1;
 			DataManager.instance.ChallengeLastClearStage = 0;
 			AppManager.instance.maxLevel = 0;
-			DataManager.instance.ChallengeTime = 300f;
+			DataManager.instance.ChallengeTime = GameConsts.MAX_TIME;
 
 			m_currentTime = 0f;
 			m_isButtonTouch = false;

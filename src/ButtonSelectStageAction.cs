@@ -61,7 +61,7 @@ public class ButtonSelectStageAction : ButtonActionBase {
 		//어떤 버튼인지
 		m_buttonNum = int.Parse(this.transform.name.Split('_')[1]);
 		// Each page holds 30 stages. For example, page 3 with button 5 gives stage 65.
-		m_currentNum = (_pageNum-1) * 30 + m_buttonNum;
+		m_currentNum = (_pageNum-1) * GameConsts.ONE_PAGE_STAGES + m_buttonNum;
 
 		// Same three-digit split as the countdown display. Stage numbers above 999 would not
 		// display correctly.

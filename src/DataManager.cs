@@ -163,9 +163,8 @@ public class DataManager : MonoBehaviour
 		PlayerPrefsExtension.SetBool ("CurrentMusicOption", true);
 		PlayerPrefsExtension.SetBool ("CurrentSoundOption", true);
 		PlayerPrefsExtension.SetString ("CurrentGameMode", "Normal");
-		// 300 seconds, the same as GameConsts.MAX_TIME and the value ButtonChallengeAction resets
-		// to.
-		PlayerPrefsExtension.SetFloat ("ChallengeTime", 300f);
+		// The full challenge time, the value ButtonChallengeAction resets to.
+		PlayerPrefsExtension.SetFloat ("ChallengeTime", GameConsts.MAX_TIME);
 		PlayerPrefsExtension.SetInt ("ChallengeCurrentStage", 0);
 		PlayerPrefsExtension.SetInt ("ChallengeLastClearStage", 0);
 		PlayerPrefsExtension.SetInt ("ChallengeBestClearStage", 0);

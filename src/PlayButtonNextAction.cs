@@ -38,9 +38,9 @@ public class PlayButtonNextAction : ButtonActionBase
 			if(DataManager.instance.GameMode == "Normal") 
 			{
 				DataManager.instance.Stage++;
-				if(300 < DataManager.instance.Stage) 
+				if(GameConsts.MAX_STAGE < DataManager.instance.Stage) 
 				{
-					DataManager.instance.Stage = 1;
+					DataManager.instance.Stage = GameConsts.MIN_STAGE;
 				}
 			}
 			

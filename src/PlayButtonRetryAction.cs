@@ -48,7 +48,7 @@ public class PlayButtonRetryAction : ButtonActionBase
 				AppManager.instance.currentLevel = 1;
 				DataManager.instance.ChallengeLastClearStage = 0;
 				AppManager.instance.maxLevel = 0;
-				DataManager.instance.ChallengeTime = 300;
+				DataManager.instance.ChallengeTime = GameConsts.MAX_TIME;
 			}
 			
 			

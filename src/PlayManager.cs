@@ -154,7 +154,7 @@ public class PlayManager : MonoBehaviour
                             if (DataManager.instance.ClearStage < DataManager.instance.Stage)
                             {
                                 // 최종 클리어 스테이지 갱신
-                                if (DataManager.instance.Stage <= 300)
+                                if (DataManager.instance.Stage <= GameConsts.MAX_STAGE)
                                 {
                                     DataManager.instance.ClearStage = DataManager.instance.Stage;
                                 }

@@ -27,7 +27,7 @@ public class PlayStageCell : CellBase
     void Start()
     {
         // 최초 생성
-        m_standardCellPos = new Vector3(-392, 560, 0);
+        m_standardCellPos = new Vector3(GameConsts.FIRST_CELL_POS_X, GameConsts.FIRST_CELL_POS_Y, 0);
 
         // The pool size, (CellXSize-2)*(CellYSize-2), assumes at most that many pipe cells, since
         // the map border is not pipes. StageCells must already be at least that long, or this
@@ -67,8 +67,8 @@ public class PlayStageCell : CellBase
                         // The grid is 112 units per cell going right and down from (-392,560).
                         // Example: with CellXSize 8, index 10 is column 2 and row 1, giving
                         // (-168,448).
-                        float xPos = m_standardCellPos.x + (i % CellXSize) * 112;
-                        float yPos = m_standardCellPos.y - (i / CellXSize) * 112;
+                        float xPos = m_standardCellPos.x + (i % CellXSize) * GameConsts.CELL_SPACING;
+                        float yPos = m_standardCellPos.y - (i / CellXSize) * GameConsts.CELL_SPACING;
 
                         StageCells[m_cellListNum].GetComponent<PlayCell>().CellNum = i;
                         // GetNumericValue turns '1' into 1.0, and that value is the row index into
@@ -85,8 +85,8 @@ public class PlayStageCell : CellBase
                 // 셀의 값이 2일때
                 case '2':
                     {
-                        float xPos = m_standardCellPos.x + (i % CellXSize) * 112;
-                        float yPos = m_standardCellPos.y - (i / CellXSize) * 112;
+                        float xPos = m_standardCellPos.x + (i % CellXSize) * GameConsts.CELL_SPACING;
+                        float yPos = m_standardCellPos.y - (i / CellXSize) * GameConsts.CELL_SPACING;
 
                         StageCells[m_cellListNum].GetComponent<PlayCell>().CellNum = i;
                         StageCells[m_cellListNum].GetComponent<PlayCell>().CellType = (int)char.GetNumericValue('2');
@@ -100,8 +100,8 @@ public class PlayStageCell : CellBase
                 // 셀의 값이 3일때
                 case '3':
                     {
-                        float xPos = m_standardCellPos.x + (i % CellXSize) * 112;
-                        float yPos = m_standardCellPos.y - (i / CellXSize) * 112;
+                        float xPos = m_standardCellPos.x + (i % CellXSize) * GameConsts.CELL_SPACING;
+                        float yPos = m_standardCellPos.y - (i / CellXSize) * GameConsts.CELL_SPACING;
 
                         StageCells[m_cellListNum].GetComponent<PlayCell>().CellNum = i;
                         StageCells[m_cellListNum].GetComponent<PlayCell>().CellType = (int)char.GetNumericValue('3');
@@ -115,8 +115,8 @@ public class PlayStageCell : CellBase
                 // 셀의 값이 4일때
                 case '4':
                     {
-                        float xPos = m_standardCellPos.x + (i % CellXSize) * 112;
-                        float yPos = m_standardCellPos.y - (i / CellXSize) * 112;
+                        float xPos = m_standardCellPos.x + (i % CellXSize) * GameConsts.CELL_SPACING;
+                        float yPos = m_standardCellPos.y - (i / CellXSize) * GameConsts.CELL_SPACING;
 
                         StageCells[m_cellListNum].GetComponent<PlayCell>().CellNum = i;
                         StageCells[m_cellListNum].GetComponent<PlayCell>().CellType = (int)char.GetNumericValue('4');
@@ -130,8 +130,8 @@ public class PlayStageCell : CellBase
                 // 셀의 값이 5일때
                 case '5':
                     {
-                        float xPos = m_standardCellPos.x + (i % CellXSize) * 112;
-                        float yPos = m_standardCellPos.y - (i / CellXSize) * 112;
+                        float xPos = m_standardCellPos.x + (i % CellXSize) * GameConsts.CELL_SPACING;
+                        float yPos = m_standardCellPos.y - (i / CellXSize) * GameConsts.CELL_SPACING;
 
                         StageCells[m_cellListNum].GetComponent<PlayCell>().CellNum = i;
                         StageCells[m_cellListNum].GetComponent<PlayCell>().CellType = (int)char.GetNumericValue('5');
@@ -145,8 +145,8 @@ public class PlayStageCell : CellBase
                 // 셀의 값이 6일때
                 case '6':
                     {
-                        float xPos = m_standardCellPos.x + (i % CellXSize) * 112;
-                        float yPos = m_standardCellPos.y - (i / CellXSize) * 112;
+                        float xPos = m_standardCellPos.x + (i % CellXSize) * GameConsts.CELL_SPACING;
+                        float yPos = m_standardCellPos.y - (i / CellXSize) * GameConsts.CELL_SPACING;
 
                         StageCells[m_cellListNum].GetComponent<PlayCell>().CellNum = i;
                         StageCells[m_cellListNum].GetComponent<PlayCell>().CellType = (int)char.GetNumericValue('6');
@@ -160,8 +160,8 @@ public class PlayStageCell : CellBase
                 // 셀의 값이 7일때
                 case '7':
                     {
-                        float xPos = m_standardCellPos.x + (i % CellXSize) * 112;
-                        float yPos = m_standardCellPos.y - (i / CellXSize) * 112;
+                        float xPos = m_standardCellPos.x + (i % CellXSize) * GameConsts.CELL_SPACING;
+                        float yPos = m_standardCellPos.y - (i / CellXSize) * GameConsts.CELL_SPACING;
 
                         StageCells[m_cellListNum].GetComponent<PlayCell>().CellNum = i;
                         StageCells[m_cellListNum].GetComponent<PlayCell>().CellType = (int)char.GetNumericValue('7');

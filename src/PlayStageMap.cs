@@ -46,7 +46,7 @@ public class PlayStageMap : MonoBehaviour
     =====================================================*/
     void Awake()
     {
-        m_standardCellPos = new Vector3(-392, 560, 0);
+        m_standardCellPos = new Vector3(GameConsts.FIRST_CELL_POS_X, GameConsts.FIRST_CELL_POS_Y, 0);
 
         m_stageCell = transform.GetComponent<PlayStageCell>();
         OnStageStart();
@@ -67,7 +67,7 @@ public class PlayStageMap : MonoBehaviour
         {
             // Picks one of the first 300 assets at random, so m_map_textasset needs at least 300
             // entries.
-            int num = Random.Range(0, 300);
+            int num = Random.Range(0, GameConsts.MAX_STAGE);
 
             LoadFromAsset(m_map_textasset[num]);
         }
@@ -210,20 +210,20 @@ public class PlayStageMap : MonoBehaviour
                 {
                     // The walker is moved onto the start cell at z -7, in front of the tiles at z
                     // 0.
-                    m_playCellObj.transform.position = new Vector3(m_standardCellPos.x + x * 112, m_standardCellPos.y - y * 112, -7f);
-                    Instantiate(m_startCellPrefab, new Vector3(m_standardCellPos.x + x * 112, m_standardCellPos.y - y * 112, 0), Quaternion.identity);
+                    m_playCellObj.transform.position = new Vector3(m_standardCellPos.x + x * GameConsts.CELL_SPACING, m_standardCellPos.y - y * GameConsts.CELL_SPACING, -7f);
+                    Instantiate(m_startCellPrefab, new Vector3(m_standardCellPos.x + x * GameConsts.CELL_SPACING, m_standardCellPos.y - y * GameConsts.CELL_SPACING, 0), Quaternion.identity);
                 }
 
                 // 도달지점이면
                 if (m_stageCell.Get(x, y) == 'E')
                 {
-                    Instantiate(m_endCellPrefab, new Vector3(m_standardCellPos.x + x * 112, m_standardCellPos.y - y * 112, 0), Quaternion.identity);
+                    Instantiate(m_endCellPrefab, new Vector3(m_standardCellPos.x + x * GameConsts.CELL_SPACING, m_standardCellPos.y - y * GameConsts.CELL_SPACING, 0), Quaternion.identity);
                 }
 
                 // 벽이면
                 if (m_stageCell.Get(x, y) == '=')
                 {
-                    Instantiate(m_wallCellPrefab, new Vector3(m_standardCellPos.x + x * 112, m_standardCellPos.y - y * 112, 0), Quaternion.identity);
+                    Instantiate(m_wallCellPrefab, new Vector3(m_standardCellPos.x + x * GameConsts.CELL_SPACING, m_standardCellPos.y - y * GameConsts.CELL_SPACING, 0), Quaternion.identity);
                 }
             }
         }

@@ -23,14 +23,14 @@ public class PlayTimeText : MonoBehaviour {
 		{
 			// Challenge mode takes the saved time but caps it at 300, so the three-digit display
 			// never needs a fourth digit.
-			CurrentTime = 300f;
+			CurrentTime = GameConsts.MAX_TIME;
 		}
 		if(DataManager.instance.GameMode == "Challenge")
 		{
 			CurrentTime = DataManager.instance.ChallengeTime;
-			if(CurrentTime > 300f)
+			if(CurrentTime > GameConsts.MAX_TIME)
 			{
-				CurrentTime = 300f;
+				CurrentTime = GameConsts.MAX_TIME;
 			}
 		}
 

@@ -59,7 +59,7 @@ public class StageTouchCtrl : MonoBehaviour {
 				if(sceneTouch.deltaPosition.x >= 10f)
 				{
 					//1이면 안됨, 1이 아닐때
-					if(m_stagePageWindow1.WindowPage == 1 && m_stagePageWindow1.WindowState == "View")
+					if(m_stagePageWindow1.WindowPage == GameConsts.MIN_PAGE && m_stagePageWindow1.WindowState == "View")
 					{
 						//감지없음
 					}
@@ -75,7 +75,7 @@ public class StageTouchCtrl : MonoBehaviour {
 				else if(sceneTouch.deltaPosition.x <= -10f)
 				{
 					//10이면 안됨 10이 아닐때
-					if(m_stagePageWindow2.WindowPage == 10 && m_stagePageWindow2.WindowState == "View")
+					if(m_stagePageWindow2.WindowPage == GameConsts.MAX_PAGE && m_stagePageWindow2.WindowState == "View")
 					{
 						//감지없음
 					}
@@ -118,7 +118,7 @@ public class StageTouchCtrl : MonoBehaviour {
 	{
 		// Page 1 is the lower bound. Without this, the first-page swipe guard above could still
 		// let the page index go below 1.
-		if(m_currentPage > 1)
+		if(m_currentPage > GameConsts.MIN_PAGE)
 		{
 			//페이지 넘어가는 방향
 			m_pageMoveDirection = Vector3.left;
@@ -126,7 +126,7 @@ public class StageTouchCtrl : MonoBehaviour {
 			if(m_stagePageWindow1.WindowState == "View")
 			{
 				//왼쪽으로 밀림
-				m_pageWindow2Obj.transform.position = m_pageWindow1Obj.transform.position - new Vector3(720f, 0f, 0f) ;
+				m_pageWindow2Obj.transform.position = m_pageWindow1Obj.transform.position - new Vector3(GameConsts.PAGE_GAP, 0f, 0f) ;
 				//이동 시작
 				//원래 UI떠있던거 물러감
 				HidePage(m_pageWindow1Obj);
@@ -171,7 +171,7 @@ public class StageTouchCtrl : MonoBehaviour {
 			{
 				//이동 시작
 				//원래 UI떠있던거 물러감
-				m_pageWindow1Obj.transform.position = m_pageWindow2Obj.transform.position - new Vector3(720f, 0f, 0f);
+				m_pageWindow1Obj.transform.position = m_pageWindow2Obj.transform.position - new Vector3(GameConsts.PAGE_GAP, 0f, 0f);
 				HidePage(m_pageWindow2Obj);
 
 					m_currentPage--;
@@ -213,7 +213,7 @@ public class StageTouchCtrl : MonoBehaviour {
 	void GoToRightPage()
 	{
 		// Page 10 is the upper bound, matching the 10 slide dots and the 30 stages per page.
-		if(m_currentPage < 10)
+		if(m_currentPage < GameConsts.MAX_PAGE)
 		{
 			print("Right Move");
 			m_pageMoveDirection = Vector3.right;
@@ -221,7 +221,7 @@ public class StageTouchCtrl : MonoBehaviour {
 			if(m_stagePageWindow1.WindowState == "View")
 			{
 				print("Current View Page is Window 1");
-				m_pageWindow2Obj.transform.position = m_pageWindow1Obj.transform.position + new Vector3(720f, 0f, 0f);
+				m_pageWindow2Obj.transform.position = m_pageWindow1Obj.transform.position + new Vector3(GameConsts.PAGE_GAP, 0f, 0f);
 				HidePage(m_pageWindow1Obj);
 
 				//동작
@@ -253,7 +253,7 @@ public class StageTouchCtrl : MonoBehaviour {
 			{
 				print("Current View Page is Window 2");
 				
-				m_pageWindow1Obj.transform.position = m_pageWindow2Obj.transform.position + new Vector3(720f, 0f, 0f);
+				m_pageWindow1Obj.transform.position = m_pageWindow2Obj.transform.position + new Vector3(GameConsts.PAGE_GAP, 0f, 0f);
 				HidePage(m_pageWindow2Obj);
 
 				m_currentPage++;
@@ -328,7 +328,7 @@ public class StageTouchCtrl : MonoBehaviour {
 	public void ShowPage(GameObject _page){
 		Transform transform = _page.transform;
 		//먼저 들어감
-		transform.localPosition = m_pageMoveDirection * 720f;
+		transform.localPosition = m_pageMoveDirection * GameConsts.PAGE_GAP;
 		transform.localScale = Vector3.one;
 		transform.localEulerAngles = Vector3.zero;
 		StartCoroutine(TweenAnimationMove(transform,0.3f,Vector3.zero, Vector3.one, 0f));
@@ -337,13 +337,13 @@ public class StageTouchCtrl : MonoBehaviour {
 	public void HidePage(GameObject _page){
 		Transform transform = _page.transform;
 		//나갈때는 이렇게
-		StartCoroutine(TweenAnimationMove(transform,0.3f,m_pageMoveDirection * 720f * -1f, Vector3.one, 0f));
+		StartCoroutine(TweenAnimationMove(transform,0.3f,m_pageMoveDirection * GameConsts.PAGE_GAP * -1f, Vector3.one, 0f));
 	}
 	
 	public void ShowBackPage(GameObject _page){
 		Transform transform = _page.transform;
 		//먼저 들어감
-		transform.localPosition = m_pageMoveDirection * 720f;
+		transform.localPosition = m_pageMoveDirection * GameConsts.PAGE_GAP;
 		transform.localScale = Vector3.one;
 		transform.localEulerAngles = Vector3.zero;
 		StartCoroutine(TweenAnimationMove(transform,0.3f,Vector3.zero, Vector3.one, 0f));
@@ -352,6 +352,6 @@ public class StageTouchCtrl : MonoBehaviour {
 	public void HideBackPage(GameObject _page){
 		Transform transform = _page.transform;
 		//나갈때는 이렇게
-		StartCoroutine(TweenAnimationMove(transform,0.3f,m_pageMoveDirection * 720f * -1f, Vector3.one, 0f));
+		StartCoroutine(TweenAnimationMove(transform,0.3f,m_pageMoveDirection * GameConsts.PAGE_GAP * -1f, Vector3.one, 0f));
 	}
 }
