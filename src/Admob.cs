@@ -6,10 +6,6 @@ using UnityEngine;
 public class Admob : MonoBehaviour
 {
 
-		public Admob ()
-		{
-		}
-
 		static Admob s_instance = null;
 
 		public static Admob instance {

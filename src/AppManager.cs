@@ -14,10 +14,6 @@ public class AppManager : MonoBehaviour {
 	/// </summary>
 	private bool m_reportAndShow;
 
-		public AppManager ()
-		{
-		}
-
 		static AppManager s_instance = null;
 
 		public static AppManager instance {

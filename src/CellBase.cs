@@ -57,11 +57,11 @@ public class CellBase : MonoBehaviour {
 		// サイズ縛り
 		if (_x < 0 || _x >= CellXSize) {
 			// Out-of-range reads return a space instead of throwing.
-			return (char)' ';
+			return ' ';
 		}
 
 		if (_y < 0 || _y >= CellYSize) {
-			return (char)' ';
+			return ' ';
 		}
 
 		return Cells [_x + _y * CellXSize];

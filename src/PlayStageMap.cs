@@ -67,9 +67,7 @@ public class PlayStageMap : MonoBehaviour
         {
             // Picks one of the first 300 assets at random, so m_map_textasset needs at least 300
             // entries.
-            int num = Random.Range(0, GameConsts.MAX_STAGE);
-
-            LoadFromAsset(m_map_textasset[num]);
+            LoadFromAsset(m_map_textasset[Random.Range(0, GameConsts.MAX_STAGE)]);
         }
 
         // The grid is set up before the cells are drawn, because CreateMap reads cells back
@@ -84,13 +82,11 @@ public class PlayStageMap : MonoBehaviour
     {
         if (_asset != null)
         {
-            string txtString = _asset.text;
-
             System.StringSplitOptions opt = System.StringSplitOptions.RemoveEmptyEntries;
             char[] delimit;
             // The first line is "width,height"; each later line is one comma-separated row. Blank
             // lines are dropped because of RemoveEmptyEntries.
-            string[] lines = txtString.Split(new char[] { '\r', '\n' }, opt);
+            string[] lines = _asset.text.Split(new char[] { '\r', '\n' }, opt);
 
             // 너비 높이 설정
             delimit = new char[] { ',' };

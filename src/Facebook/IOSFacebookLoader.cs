@@ -2,10 +2,6 @@ namespace Facebook
 {
     public class IOSFacebookLoader : global::FB.CompiledFacebookLoader
     {
-        public IOSFacebookLoader()
-        {
-        }
-
         protected override IFacebook fb
         {
             // Returns the IOSFacebook component, adding a new one when none exists yet.
