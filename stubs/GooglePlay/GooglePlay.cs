@@ -157,7 +157,10 @@ public class GooglePlayManager : Singletone<GooglePlayManager>
 		Dictionary<string, int> scores = new Dictionary<string, int>();
 		if (File.Exists(scoresPath))
 			foreach (string line in File.ReadAllLines(scoresPath))
-				scores[line.Split('\t')[0]] = int.Parse(line.Split('\t')[1]);
+			{
+				string[] parts = line.Split('\t');
+				scores[parts[0]] = int.Parse(parts[1]);
+			}
 		return scores;
 	}
 
