@@ -44,7 +44,7 @@ static class Launch
 
 	public static void TapCell(int _column, int _row)
 	{
-		Tap(-392 + 112 * _column, 560 - 112 * _row, 0.7f);
+		Tap(GameConsts.FIRST_CELL_POS_X + GameConsts.CELL_SPACING * _column, GameConsts.FIRST_CELL_POS_Y - GameConsts.CELL_SPACING * _row, 0.7f);
 	}
 
 	public static bool Heard(string _line)

@@ -15,12 +15,12 @@ public class PlayTests
 		Fresh();
 		DataManager.instance.ClearStage = _cleared;
 		Normal();
-		for (int page = 1; page <= (_stage - 1) / 30; page++)
+		for (int page = 1; page <= (_stage - 1) / GameConsts.ONE_PAGE_STAGES; page++)
 		{
 			UnityPlayer.Swipe(-200);
 			UnityPlayer.Wait(0.5f);
 		}
-		ChooseStage((_stage - 1) % 30 + 1);
+		ChooseStage((_stage - 1) % GameConsts.ONE_PAGE_STAGES + 1);
 	}
 
 	[Fact]
